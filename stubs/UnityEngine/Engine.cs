@@ -91,7 +91,7 @@ namespace UnityEngine
 
 		internal static int IndexOf(string name) => scenes.FindIndex(s => s.name == name);
 
-		internal static IEnumerable<GameObject> Active() => objects.Where(g => g.activeInHierarchy);
+		public static IEnumerable<GameObject> Active() => objects.Where(g => g.activeInHierarchy);
 
 		static IEnumerable<MonoBehaviour> Behaviours() => Active().SelectMany(g => g.components).OfType<MonoBehaviour>();
 
