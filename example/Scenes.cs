@@ -455,12 +455,12 @@ public static class Scenes
 		Obj("reposition");
 		Obj("Car", null, -9, 5);
 		Obj("CoM", null, -9, 5, 0.5f);
-		Obj("Camera", null, -9, -10, 5).AddComponent<PlayerCamera>();
+		Obj("Camera").AddComponent<PlayerCamera>();
 		for (int i = 0; i < 3; i++) Obj("point" + i, null, -10.5f + 1.5f * i, 90);
 		Obj("Spawn", null, -3, 90);
 
 		GameObject checkpoint = Box("Checkpoint", 1, 1, null, "Checkpoint");
-		checkpoint.transform.localPosition = new Vector3(-3.5f, 0, 5);
+		checkpoint.transform.localPosition = new Vector3(-3.5f, 0, 6);
 		checkpoint.AddComponent<Checkpoint>();
 		Obj("ChkPos", null, -14.5f, 5).tag = "ChkPos";
 		Obj("ChkPos", null, -3.5f, 5).tag = "ChkPos";

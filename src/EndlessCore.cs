@@ -135,12 +135,12 @@ public class EndlessCore : MonoBehaviour {
 		//Set route distances
 		for (int i = 0; i < routes.Length; i++) 
 		{
-			// Matches either direction. When a pair appears more than once, the last match wins
-			// because the loop does not stop.
+			// Matches either direction. When a pair appears more than once, the first match stands.
 			if(routes[i] == from_c + ":" + to_c || routes[i] == to_c + ":" + from_c)
 			{
 				// Km to metres, e.g. "238" gives 238000.
 				FindObjectOfType<RoadSegment>().total_distance_m = int.Parse(routes[i+1]) * 1000;
+				break;
 			}
 		}
 
@@ -202,6 +202,12 @@ public class EndlessCore : MonoBehaviour {
 			CalculatePoints();
 			CalculatePower();
 			CalculateFuel ();
+
+			// The run ends once at the destination.
+			if (!finished && distance >= total_distance_m)
+			{
+				RouteFinished ();
+			}
 		}
 
 		//Event crashes

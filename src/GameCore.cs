@@ -237,13 +237,15 @@ public class GameCore : MonoBehaviour {
 	public void ApplyPenalty()
 	{
 		penalty = true;
-		// Money never drops below zero. Only money changes here, so the next ApplyRewardMeters
-		// resets it from moneyf.
+		// Money never drops below zero. Both totals change, so the next ApplyRewardMeters keeps
+		// the loss.
 		money -= 200;
+		moneyf -= 200;
 
 		if (money < 0) 
 		{
 			money = 0;
+			moneyf = 0;
 		}
 
 		SetMessage ("Time out! -$200", 5);
@@ -284,8 +286,8 @@ public class GameCore : MonoBehaviour {
 
 		penalty = false;
 		SetTime (120f);
-		// Only money changes here, so the next ApplyRewardMeters overwrites this bonus from
-		// moneyf.
+		// Both totals get the bonus, so the next ApplyRewardMeters keeps it.
+		moneyf += 100;
 		money += 100;
 		PlayerPrefs.SetInt ("money", money);
 		PlayerPrefs.Save ();

@@ -18,12 +18,12 @@ public static class HelperTools {
 		public static string timeString2(float timer){
 			// Zero means no time was recorded, so a placeholder is shown instead of "00:00:00".
 			if(timer==0) return "--:--:--";
-			int minutes = Mathf.FloorToInt (timer / 60F);
-			int seconds = (int) (timer - minutes*60);
-			// For example, 65.37 splits into 1 min, 5 s and 37 cs. Float error can make the last
-			// part 36.
-			float rest_float_sec = (timer-(minutes*60+seconds))*100;
-			int centiseconds = (int) rest_float_sec;
+			// For example, 65.37 splits into 1 min, 5 s and 37 cs; rounding the whole in
+			// centiseconds first keeps float error from losing one.
+			int total_centiseconds = Mathf.RoundToInt (timer * 100);
+			int minutes = total_centiseconds / 6000;
+			int seconds = total_centiseconds / 100 % 60;
+			int centiseconds = total_centiseconds % 100;
 			string str_min = minutes.ToString();
 			string str_sec = seconds.ToString();
 			string str_csec = centiseconds.ToString();

@@ -20,7 +20,7 @@ public class OptionsManager : MonoBehaviour {
 			}
 		} else {
 			PlayerPrefs.SetString("graphics","shadows_on");
-			tgl_tilt.isOn = true;
+			tgl_arrows.isOn = true;
 		}
 
 	
