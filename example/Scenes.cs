@@ -18,7 +18,7 @@ public static class Scenes
 	static readonly string[] cities = { "Brest", "Rennes", "Nantes", "Le Mans", "Orleans", "Angers" };
 	static readonly string[] roads = { "Brest:Rennes", "Rennes:Nantes", "Rennes:Le Mans", "Orleans:Le Mans", "Angers:Orleans" };
 
-	/// <summary>Starts the game afresh: registers the scenes once, loads init and runs its first frame, which loads title.</summary>
+	/// <summary>Starts the game afresh: registers the scenes once, loads init, whose first frame loads title, and runs title's first frame.</summary>
 	public static void Start()
 	{
 		if (!registered)
@@ -34,6 +34,7 @@ public static class Scenes
 			registered = true;
 		}
 		Engine.LoadFirstScene();
+		Engine.Frame(0.02f);
 		Engine.Frame(0.02f);
 	}
 

@@ -23,7 +23,6 @@ public class JobTests : Play
 	[Fact]
 	public void J2_title_asks_for_a_rating_on_the_second_and_fifth_launch_and_back_quits()
 	{
-		Run("frames 1");
 		var asked = new List<bool> { Shown("grp_rate") };
 		for (int i = 1; i < 5; i++)
 		{
