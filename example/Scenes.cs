@@ -305,7 +305,6 @@ public static class Scenes
 	static void OptionsScene()
 	{
 		GameObject canvas = UI("Canvas", null);
-		Loading(canvas, "title");
 		OptionsManager om = Obj("OptionsManager").AddComponent<OptionsManager>();
 		string[] names = { "tgl_arrows", "tgl_tilt" };
 		var toggles = new Toggle[2];
@@ -326,7 +325,7 @@ public static class Scenes
 	static void SelectScene()
 	{
 		GameObject canvas = UI("Canvas", null);
-		LoadingFetching lf = Loading(canvas, "title");
+		LoadingFetching lf = Loading(canvas, "title", false);
 		TypeSelectManager type = Obj("TypeSelectManager").AddComponent<TypeSelectManager>();
 		TrackSelectManager track = Obj("TrackSelectManager").AddComponent<TrackSelectManager>();
 		track.tracks = new GameObject[0];
