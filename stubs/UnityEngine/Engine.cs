@@ -25,8 +25,8 @@ namespace UnityEngine
 		static HashSet<KeyCode> next_down = new HashSet<KeyCode>();
 		static int pending_load = -1;
 
-		public static int loaded_level;
-		public static string loaded_name => scenes[loaded_level].name;
+		internal static int loaded_level;
+		internal static string loaded_name => scenes[loaded_level].name;
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool quit;
 		/// <summary>Names of the AudioSources played, in order; the host clears it.</summary>

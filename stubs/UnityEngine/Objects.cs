@@ -49,7 +49,6 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public bool activeSelf => active_self;
 		public bool activeInHierarchy => active_self && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
 		public void SetActive(bool value)
@@ -131,7 +130,7 @@ namespace UnityEngine
 
 		public Transform parent { get => parent_t; set => SetParent(value); }
 
-		public Transform root => parent_t == null ? this : parent_t.root;
+		internal Transform root => parent_t == null ? this : parent_t.root;
 
 		public Vector3 position
 		{
@@ -190,14 +189,9 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1, pitch = 1;
-		public bool isPlaying;
 
 		/// <summary>Records the play in Engine.played; no sound is made.</summary>
-		public void Play()
-		{
-			isPlaying = true;
-			Engine.played.Add(gameObject.name);
-		}
+		public void Play() => Engine.played.Add(gameObject.name);
 	}
 
 	public class TextMesh : Component
