@@ -1,5 +1,5 @@
 // Starts the game: builds the scenes, loads init, then runs a user's commands, one a line, from
-// standard input until the input ends or the game quits.
+// standard input until the game quits, or the input ends and closes it.
 using System;
 using UnityEngine;
 
@@ -9,3 +9,4 @@ while (!Engine.quit && (line = Console.ReadLine()) != null)
 {
 	Scenes.Run(line);
 }
+Scenes.End();

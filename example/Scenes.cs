@@ -35,7 +35,19 @@ public static class Scenes
 		}
 		Engine.LoadFirstScene();
 		Engine.Frame(0.02f);
-		Engine.Frame(0.02f);
+		FirstFrame();
+	}
+
+	/// <summary>A scene that loaded during a command runs its first frame before the next command, as in the player, where Starts run before any tap.</summary>
+	static void FirstFrame()
+	{
+		if (Engine.fresh && !Engine.quit) Engine.Frame(0.02f);
+	}
+
+	/// <summary>The input has ended: a game that has not quit is closed as closing the app does.</summary>
+	public static void End()
+	{
+		if (!Engine.quit) Application.Quit();
 	}
 
 	static void Scene(string name, Action build) => Engine.AddScene(name, () =>
@@ -84,6 +96,7 @@ public static class Scenes
 					if (!words[0].StartsWith("#")) Console.WriteLine("unknown command: " + line);
 					break;
 			}
+			FirstFrame();
 		}
 		catch (Exception e)
 		{
@@ -305,6 +318,7 @@ public static class Scenes
 	static void OptionsScene()
 	{
 		GameObject canvas = UI("Canvas", null);
+		Loading(canvas, "title");
 		OptionsManager om = Obj("OptionsManager").AddComponent<OptionsManager>();
 		string[] names = { "tgl_arrows", "tgl_tilt" };
 		var toggles = new Toggle[2];
@@ -325,7 +339,7 @@ public static class Scenes
 	static void SelectScene()
 	{
 		GameObject canvas = UI("Canvas", null);
-		LoadingFetching lf = Loading(canvas, "title", false);
+		LoadingFetching lf = Loading(canvas, "title");
 		TypeSelectManager type = Obj("TypeSelectManager").AddComponent<TypeSelectManager>();
 		TrackSelectManager track = Obj("TrackSelectManager").AddComponent<TrackSelectManager>();
 		track.tracks = new GameObject[0];

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -24,7 +25,9 @@ public class JobTests : Play
 	public void J2_title_asks_for_a_rating_on_the_second_and_fifth_launch_and_back_quits()
 	{
 		var asked = new List<bool> { Shown("grp_rate") };
-		for (int i = 1; i < 5; i++)
+		Run("tap btn_garage", "tap btn_back");
+		asked.Add(Shown("grp_rate"));
+		for (int i = 2; i < 5; i++)
 		{
 			Open("title");
 			asked.Add(Shown("grp_rate"));
@@ -46,14 +49,16 @@ public class JobTests : Play
 		Time.timeScale = 0;
 		Run("tap btn_garage");
 		Assert.Equal(("garage", 1f, "title"), (Application.loadedLevelName, Time.timeScale, GlobalVars.previous_scene));
-		Run("frames 1", "tap button_drive", "frames 1", "tap btn_back");
+		Run("tap button_drive", "tap btn_back");
 		Assert.Equal("garage", Application.loadedLevelName);
-		Run("frames 1", "key Escape", "frames 1");
+		Run("key Escape", "frames 1");
+		Assert.Equal("title", Application.loadedLevelName);
+		Run("tap btn_options", "tap btn_back");
 		Assert.Equal("title", Application.loadedLevelName);
 	}
 
 	[Fact]
-	public void J4_garage_browses_round_buys_and_chooses_a_car()
+	public void J4_garage_browses_round_buys_chooses_a_car_and_resets()
 	{
 		Open("garage");
 		Run("tap btn_prev");
@@ -68,6 +73,9 @@ public class JobTests : Play
 		Assert.NotEqual(1f, GameObject.Find("wheel").transform.localRotation.w);
 		Run("tap button_drive");
 		Assert.Equal((1, "map"), (PlayerPrefs.GetInt("car"), Application.loadedLevelName));
+		Run("tap btn_back", "tap btn_reset");
+		Scenes.End();
+		Assert.Equal(("2000 cr", ""), (Text("txt_money"), File.ReadAllText("playerprefs.txt")));
 	}
 
 	[Fact]
@@ -97,7 +105,7 @@ public class JobTests : Play
 	public void J7_select_saves_type_and_track_and_freedrive_hides_the_checkpoint()
 	{
 		Open("select");
-		Run("tap btn_freedrive", "tap btn_track", "tap btn_go", "frames 1");
+		Run("tap btn_freedrive", "tap btn_track", "tap btn_go");
 		Assert.Equal(("freedrive", "game_scene", "game_scene"), (PlayerPrefs.GetString("gametype"), PlayerPrefs.GetString("track"), Application.loadedLevelName));
 		Assert.False(Shown("Checkpoint") || Shown("arrow") || Shown("txt_time"));
 	}
@@ -109,7 +117,7 @@ public class JobTests : Play
 		Assert.Equal("choisissez la ville de depart (bouton vert)", Text("txt_label"));
 		Run("tap Rennes");
 		Assert.False(PlayerPrefs.HasKey("level"));
-		Run("tap Brest", "frames 1");
+		Run("tap Brest");
 		Assert.Equal(("Brest", "choisissez l'itineraire"), (PlayerPrefs.GetString("car_at"), Text("txt_label")));
 		Assert.Equal((false, true), (Padlock("Rennes"), Padlock("Nantes")));
 		Run("tap Nantes");

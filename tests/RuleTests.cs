@@ -5,7 +5,7 @@ using Xunit;
 public class RuleTests : Play
 {
 	[Fact]
-	public void Garage_buy_needs_the_money_no_only_closes_and_reset_clears_saved_data()
+	public void Garage_buy_needs_the_money_and_no_only_closes()
 	{
 		Open("garage");
 		Run("tap btn_prev", "tap button_buy");
@@ -13,9 +13,6 @@ public class RuleTests : Play
 		Assert.False(Shown("grp_confirm"));
 		Run("tap btn_prev", "tap button_buy", "tap btn_no");
 		Assert.Equal((false, "2000 cr", false), (Shown("grp_confirm"), Text("txt_money"), PlayerPrefs.HasKey("Sedan_bought")));
-		PlayerPrefs.SetInt("money", 10);
-		Run("tap btn_reset");
-		Assert.Equal(("2000 cr", false), (Text("txt_money"), PlayerPrefs.HasKey("money")));
 	}
 
 	[Fact]
@@ -27,7 +24,7 @@ public class RuleTests : Play
 		Assert.True(Shown("grp_reset"));
 		Run("tap btn_reset_no");
 		Assert.Equal(("Brest", false), (PlayerPrefs.GetString("car_at"), Shown("grp_reset")));
-		Run("tap btn_reset", "tap btn_reset_yes", "frames 1");
+		Run("tap btn_reset", "tap btn_reset_yes");
 		Assert.Equal(("none", false), (PlayerPrefs.GetString("car_at"), Padlock("Brest")));
 	}
 
@@ -36,7 +33,7 @@ public class RuleTests : Play
 	{
 		PlayerPrefs.SetString("car_at", "Orleans");
 		Open("map");
-		Run("tap Angers", "frames 1");
+		Run("tap Angers");
 		Assert.Equal(("Orleans:Angers", 222000f), (PlayerPrefs.GetString("level"), Object.FindObjectOfType<RoadSegment>().total_distance_m));
 	}
 
@@ -77,7 +74,7 @@ public class RuleTests : Play
 	{
 		Drive("Brest:Rennes");
 		EndlessCarController passer = Spawn(false);
-		Steer(passer.transform.position.x + 2);
+		Steer(passer.transform.position.x - 2);
 		Run("frames 320");
 		Assert.Equal(2050, gc.money);
 		Assert.Contains("snd_close", Engine.played);

@@ -29,6 +29,8 @@ namespace UnityEngine
 		internal static string loaded_name => scenes[loaded_level].name;
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool quit;
+		/// <summary>A scene has loaded and its first frame has not run yet.</summary>
+		public static bool fresh;
 		/// <summary>Names of the AudioSources played, in order; the host clears it.</summary>
 		public static List<string> played = new List<string>();
 
@@ -57,6 +59,7 @@ namespace UnityEngine
 
 		public static void Frame(float step)
 		{
+			fresh = false;
 			Time.deltaTime = step * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Input.down = next_down;
@@ -103,6 +106,7 @@ namespace UnityEngine
 				if (go.transform.parent == null && !go.keep) Remove(go);
 			}
 			loaded_level = index;
+			fresh = true;
 			building = true;
 			scenes[index].build();
 			building = false;
