@@ -1,11 +1,12 @@
 // The host's part of the Unity player: builds the eight scenes of SCENES.md in code (placeholder
 // objects only, no art), holds each scene's buttons and the script calls they make, and runs a
-// user's commands (tap, hold, release, key, tilt, frames, show).
+// user's commands (tap, hold, release, key, tilt, turn, frames, show).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class Scenes
@@ -13,6 +14,9 @@ public static class Scenes
 	static readonly Dictionary<string, Action> taps = new Dictionary<string, Action>();
 	static readonly Dictionary<string, (Action down, Action up)> holds = new Dictionary<string, (Action, Action)>();
 	static bool registered;
+	static SteeringWheel wheel;
+	/// <summary>Where the pointer is round img_wheel's centre, in degrees anticlockwise from its right.</summary>
+	static float pointer;
 
 	// The map's cities, named as EndlessCore's routes table writes them, and its roads, all pairs of that table.
 	static readonly string[] cities = { "Brest", "Rennes", "Nantes", "Le Mans", "Orleans", "Angers" };
@@ -83,6 +87,9 @@ public static class Scenes
 				case "key":
 					Engine.PressKey(Enum.Parse<KeyCode>(arg));
 					break;
+				case "turn":
+					if (Here("img_wheel", holds)) Turn(float.Parse(arg, CultureInfo.InvariantCulture));
+					break;
 				case "tilt":
 					Input.acceleration = new Vector3(float.Parse(arg, CultureInfo.InvariantCulture), 0, 0);
 					break;
@@ -111,7 +118,24 @@ public static class Scenes
 		return false;
 	}
 
-	/// <summary>The scene, its active texts and toggles, the sounds since the last show, and in game_scene the tagged objects ahead.</summary>
+	/// <summary>Presses img_wheel and drags the pointer round its centre by the degrees, clockwise as a driver turns right, in steps of 5° at most.</summary>
+	static void Turn(float degrees)
+	{
+		holds["img_wheel"].down();
+		int steps = (int)Math.Ceiling(Math.Abs(degrees) / 5);
+		for (int i = 0; i < steps; i++)
+		{
+			pointer -= degrees / steps;
+			wheel.OnDrag(Pointer());
+		}
+	}
+
+	static PointerEventData Pointer() => new PointerEventData
+	{
+		position = (Vector2)wheel.transform.position + new Vector2((float)Math.Cos(pointer * Math.PI / 180), (float)Math.Sin(pointer * Math.PI / 180)) * 100
+	};
+
+	/// <summary>The scene, its active texts, toggles, images and bars, the sounds since the last show, and in game_scene the tagged objects ahead.</summary>
 	static void Show()
 	{
 		Console.WriteLine("scene: " + Application.loadedLevelName);
@@ -120,9 +144,15 @@ public static class Scenes
 			Text text = go.GetComponent<Text>();
 			TextMesh mesh = go.GetComponent<TextMesh>();
 			Toggle toggle = go.GetComponent<Toggle>();
+			Image image = go.GetComponent<Image>();
+			Fuel fuel = go.GetComponent<Fuel>();
+			Power power = go.GetComponent<Power>();
 			if (text != null && text.enabled) Console.WriteLine(go.name + ": " + text.text.Replace("\n", " | "));
 			if (mesh != null) Console.WriteLine(go.name + ": " + mesh.text);
 			if (toggle != null) Console.WriteLine(go.name + ": " + (toggle.isOn ? "on" : "off"));
+			if (image != null && image.enabled) Console.WriteLine(go.transform.parent?.gameObject.name + "/" + go.name);
+			if (fuel != null) Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}: {1:0.00}", go.name, fuel.fuel));
+			if (power != null) Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}: {1:0.00}", go.name, power.power));
 		}
 		foreach (string sound in Engine.played) Console.WriteLine("sound: " + sound);
 		Engine.played.Clear();
@@ -403,7 +433,9 @@ public static class Scenes
 		UI("img_fuel", canvas, typeof(Fuel));
 		UI("img_power", canvas, typeof(Power));
 		MyInput input = Obj("MyInput").AddComponent<MyInput>();
-		input.wheel = UI("img_wheel", canvas, typeof(Image), typeof(SteeringWheel)).GetComponent<SteeringWheel>();
+		wheel = input.wheel = UI("img_wheel", canvas, typeof(Image), typeof(SteeringWheel)).GetComponent<SteeringWheel>();
+		holds["img_wheel"] = (() => wheel.OnPointerDown(Pointer()), () => wheel.OnPointerUp(Pointer()));
+		pointer = 0;
 
 		GameCore gc = Obj("GameCore").AddComponent<GameCore>();
 		gc.cars = new[] { DrivingCar(0), DrivingCar(1), DrivingCar(2) };

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -88,10 +87,4 @@ public abstract class Play
 		Steer(target.transform.position.x);
 		Run("hold btn_fire", "frames 1", "release btn_fire", "frames 40");
 	}
-
-	/// <summary>A pointer on a circle round the wheel's centre, at the angle given.</summary>
-	protected static void Point(Action<PointerEventData> handler, double degrees) => handler(new PointerEventData
-	{
-		position = new Vector2((float)Math.Cos(degrees * Math.PI / 180) * 100, (float)Math.Sin(degrees * Math.PI / 180) * 100)
-	});
 }

@@ -117,16 +117,15 @@ public class RuleTests : Play
 		Drive("Brest:Rennes");
 		Assert.False(Shown("btn_right"));
 		SteeringWheel wheel = Object.FindObjectOfType<SteeringWheel>();
-		Point(wheel.OnPointerDown, 0);
-		for (int a = 5; a <= 90; a += 5) Point(wheel.OnDrag, a);
-		Run("frames 2");
-		Assert.Equal(-0.25f, MyInput.instance.h, 3);
-		wheel.OnPointerUp(null);
-		Run("frames 20");
-		Assert.Equal(0, wheel.total_angle);
+		Run("turn 90", "frames 20");
+		Assert.Equal(0.25f, MyInput.instance.h, 3);
+		Assert.Equal(-8.1f, CarX, 1);
+		Run("release img_wheel", "frames 20");
+		float x = CarX;
+		Run("frames 5");
+		Assert.Equal((0f, x), (wheel.total_angle, CarX));
 		wheel.total_angle = 355;
-		Point(wheel.OnPointerDown, 0);
-		Point(wheel.OnDrag, 8);
+		Run("turn -10");
 		Assert.Equal(355, wheel.total_angle);
 	}
 }
