@@ -110,8 +110,8 @@ public class GameCore : MonoBehaviour {
 		{
 			GameObject.Find ("txt_time").SetActive (false);
 			GameObject.Find ("img_coin").SetActive (false);
-			GameObject.Find ("txt_message").SetActive (false);
-			GameObject.Find ("txt_message_center").SetActive (false);
+			GameObject.Find ("txt_message").GetComponent<Text> ().enabled = false;
+			GameObject.Find ("txt_message_center").GetComponent<Text> ().enabled = false;
 			GameObject.Find ("Checkpoint").SetActive (false);
 			GameObject.Find ("arrow").SetActive (false);
 		}

@@ -22,6 +22,7 @@ public abstract class Play
 		Console.SetOut(output);
 		PlayerPrefs.DeleteAll();
 		GlobalVars.rated = false;
+		Engine.played.Clear();
 		Input.acceleration = Vector3.zero;
 		Scenes.Start();
 	}

@@ -93,6 +93,19 @@ public class RuleTests : Play
 	}
 
 	[Fact]
+	public void Freedrive_pays_a_stunt_once_and_a_canister_refuels_with_its_sound()
+	{
+		PlayerPrefs.SetString("gametype", "freedrive");
+		Drive("Brest:Rennes");
+		Steer(-13.9f);
+		Steer(-4.1f);
+		Run("frames 30");
+		Assert.Equal(2300, gc.money);
+		Pick(ec.fuel_object);
+		Assert.Contains("snd_fuel", Engine.played);
+	}
+
+	[Fact]
 	public void Penalty_takes_200_never_below_0_and_the_loss_stays_at_the_next_coin()
 	{
 		PlayerPrefs.SetInt("money", 300);
