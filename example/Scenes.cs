@@ -145,14 +145,12 @@ public static class Scenes
 			TextMesh mesh = go.GetComponent<TextMesh>();
 			Toggle toggle = go.GetComponent<Toggle>();
 			Image image = go.GetComponent<Image>();
-			Fuel fuel = go.GetComponent<Fuel>();
-			Power power = go.GetComponent<Power>();
+			float? fill = go.GetComponent<Fuel>()?.fuel ?? go.GetComponent<Power>()?.power;
 			if (text != null && text.enabled) Console.WriteLine(go.name + ": " + text.text.Replace("\n", " | "));
 			if (mesh != null) Console.WriteLine(go.name + ": " + mesh.text);
 			if (toggle != null) Console.WriteLine(go.name + ": " + (toggle.isOn ? "on" : "off"));
 			if (image != null && image.enabled) Console.WriteLine(go.transform.parent?.gameObject.name + "/" + go.name);
-			if (fuel != null) Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}: {1:0.00}", go.name, fuel.fuel));
-			if (power != null) Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}: {1:0.00}", go.name, power.power));
+			if (fill != null) Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}: {1:0.00}", go.name, fill));
 		}
 		foreach (string sound in Engine.played) Console.WriteLine("sound: " + sound);
 		Engine.played.Clear();
