@@ -1,4 +1,4 @@
-// The host's part of the Unity player: builds the eight scenes of SCENES.md in code (placeholder
+// The host's part of the Unity player: builds the eight scenes in code (placeholder
 // objects only, no art), holds each scene's buttons and the script calls they make, and runs a
 // user's commands (tap, hold, release, key, tilt, turn, frames, show).
 using System;
@@ -135,10 +135,11 @@ public static class Scenes
 		position = (Vector2)wheel.transform.position + new Vector2((float)Math.Cos(pointer * Math.PI / 180), (float)Math.Sin(pointer * Math.PI / 180)) * 100
 	};
 
-	/// <summary>The scene, its active texts, toggles, images and bars, the sounds since the last show, and in game_scene the tagged objects ahead.</summary>
+	/// <summary>The scene, the buttons tap, hold and release accept, its active texts, toggles, images and bars, the sounds since the last show, and in game_scene the tagged objects ahead.</summary>
 	static void Show()
 	{
 		Console.WriteLine("scene: " + Application.loadedLevelName);
+		Console.WriteLine("buttons: " + string.Join(" ", Engine.Active().Select(g => g.name).Where(n => taps.ContainsKey(n) || holds.ContainsKey(n))));
 		foreach (GameObject go in Engine.Active().ToArray())
 		{
 			Text text = go.GetComponent<Text>();
@@ -248,7 +249,7 @@ public static class Scenes
 		dynamic manager = store;
 		Obj(display + "Point", Obj(display).AddComponent<CarDisplayRotate>().gameObject, 0, 2);
 		GameObject canvas = UI("Canvas", null);
-		foreach (string name in new[] { "txt_money", "txt_price", "txt_description" }) Txt(name, canvas);
+		foreach (string name in new[] { "txt_money", "txt_description" }) Txt(name, canvas);
 		LoadingFetching lf = Loading(canvas, "title");
 		GameObject confirm = UI("grp_confirm", canvas);
 		Txt("txt_confirm", confirm);
@@ -256,6 +257,7 @@ public static class Scenes
 		Btn("btn_no", confirm, () => manager.Cancel());
 		manager.grp_confirm = confirm;
 		manager.button_buy = Btn("button_buy", canvas, () => manager.Buy());
+		Txt("txt_price", manager.button_buy);
 		manager.button_drive = Btn("button_drive", canvas, () =>
 		{
 			choose();
