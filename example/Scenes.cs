@@ -139,8 +139,9 @@ public static class Scenes
 	static void Show()
 	{
 		Console.WriteLine("scene: " + Application.loadedLevelName);
-		Console.WriteLine("buttons: " + string.Join(" ", Engine.Active().Select(g => g.name).Where(n => taps.ContainsKey(n) || holds.ContainsKey(n))));
-		foreach (GameObject go in Engine.Active().ToArray())
+		GameObject[] active = Engine.Active().ToArray();
+		Console.WriteLine("buttons: " + string.Join(" ", active.Select(g => g.name).Where(n => taps.ContainsKey(n) || holds.ContainsKey(n))));
+		foreach (GameObject go in active)
 		{
 			Text text = go.GetComponent<Text>();
 			TextMesh mesh = go.GetComponent<TextMesh>();
