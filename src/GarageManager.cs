@@ -69,7 +69,7 @@ public class GarageManager : MonoBehaviour {
 					Destroy (car);
 				}
 
-				car = Instantiate (cars [i], GameObject.Find ("CarDisplayPoint").transform.position, Quaternion.Euler(0,gameObject.transform.rotation.y, 0)) as GameObject;
+				car = Instantiate (cars [i], GameObject.Find ("CarDisplayPoint").transform.position, Quaternion.Euler(0,gameObject.transform.eulerAngles.y, 0)) as GameObject;
 				car.transform.parent = GameObject.Find ("CarDisplay").transform;
 
 				//update display with car bought/price info

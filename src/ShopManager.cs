@@ -50,7 +50,7 @@ public class ShopManager : MonoBehaviour {
 					Destroy(item);
 				}
 				// Only the selected prefab is shown. The previous instance is destroyed first.
-				item = (GameObject)Instantiate(items[i],GameObject.Find ("itemDisplayPoint").transform.position,Quaternion.Euler(0,gameObject.transform.rotation.y,0));
+				item = (GameObject)Instantiate(items[i],GameObject.Find ("itemDisplayPoint").transform.position,Quaternion.Euler(0,gameObject.transform.eulerAngles.y,0));
 				item.transform.parent = GameObject.Find ("itemDisplay").transform;
 				// Bought state comes from the spawned instance, whose Awake loaded it from prefs.
 				if(item.GetComponent<WeaponInfo>().bought==1){

@@ -112,6 +112,8 @@ public class RuleTests : Play
 		Drive("Brest:Rennes");
 		gc.ApplyPenalty();
 		Assert.Equal((100, "Time out! -$200"), (gc.money, Text("txt_message")));
+		Pick(ec.coins_object);
+		Assert.Equal(105, gc.money);
 		gc.ApplyPenalty();
 		Assert.Equal(0, gc.money);
 		Pick(ec.coins_object);
