@@ -15,7 +15,7 @@ public static class HelperTools {
 				str_sec = "0" + str_sec;
 			return str_min + ":" + str_sec;
 		}
-		public static string timeString2(float timer){
+		public static string timeStringCentiseconds(float timer){
 			// Zero means no time was recorded, so a placeholder is shown instead of "00:00:00".
 			if(timer==0) return "--:--:--";
 			// For example, 65.37 splits into 1 min, 5 s and 37 cs; rounding the whole in
@@ -39,12 +39,9 @@ public static class HelperTools {
 		/// Countdown label: shows the whole seconds within the minute, or "go" when that part is
 		/// zero. For example, 3.9 shows "3".
 		/// </summary>
-		public static string timeString3(float timer){
+		public static string countdownString(float timer){
 			int minutes = Mathf.FloorToInt (timer / 60F);
 			int seconds = (int) (timer - minutes*60);
-			string str_min = minutes.ToString();
-			if(minutes<10)
-				str_min = "0" + str_min;
 			if(seconds==0) return "go";
 			else return seconds.ToString();
 		}

@@ -245,8 +245,8 @@ public class JobTests : Play
 	public void J14_time_strings()
 	{
 		Assert.Equal("02:05", HelperTools.timeString(125.7f));
-		Assert.Equal("--:--:--", HelperTools.timeString2(0));
-		Assert.Equal(new[] { "00:02:30", "00:01:15", "02:05:70", "01:00:00" }, new[] { 2.3f, 1.15f, 125.7f, 59.999f }.Select(HelperTools.timeString2));
-		Assert.Equal(("3", "go"), (HelperTools.timeString3(3.9f), HelperTools.timeString3(60f)));
+		Assert.Equal("--:--:--", HelperTools.timeStringCentiseconds(0));
+		Assert.Equal(new[] { "00:02:30", "00:01:15", "02:05:70", "01:00:00" }, new[] { 2.3f, 1.15f, 125.7f, 59.999f }.Select(HelperTools.timeStringCentiseconds));
+		Assert.Equal(("3", "go"), (HelperTools.countdownString(3.9f), HelperTools.countdownString(60f)));
 	}
 }
