@@ -29,9 +29,9 @@ public class GameCore : MonoBehaviour {
 	public float timer = 0f;
 
 	private float   color_timer = 0;
-	private float   color_timer2 = 0;
+	private float   center_color_timer = 0;
 	private float   msg_time = 0;
-	private float   msg_time2 = 0;
+	private float   center_msg_time = 0;
 
 	/// <summary>
 	/// Fractional credit total, so small per-frame rewards add up instead of rounding away.
@@ -151,8 +151,8 @@ public class GameCore : MonoBehaviour {
 	{
 		GameObject.Find ("txt_money").GetComponent<Text> ().text = money.ToString () + " Cr";
 		// Fades from full colour to transparent over msg_time seconds.
-		GameObject.Find ("txt_message").GetComponent<Text> ().color = Color.Lerp (clr_transparent, clr_set, (float)color_timer / msg_time);
-		GameObject.Find ("txt_message_center").GetComponent<Text> ().color = Color.Lerp (clr_transparent, clr_set, (float)color_timer2 / msg_time2);
+		GameObject.Find ("txt_message").GetComponent<Text> ().color = Color.Lerp (clr_transparent, clr_set, color_timer / msg_time);
+		GameObject.Find ("txt_message_center").GetComponent<Text> ().color = Color.Lerp (clr_transparent, clr_set, center_color_timer / center_msg_time);
 		Timer ();
 
 	}
@@ -178,13 +178,13 @@ public class GameCore : MonoBehaviour {
 			color_timer = 0;
 		}
 
-		if (color_timer2 > 0) 
+		if (center_color_timer > 0) 
 		{
-			color_timer2 -= Time.deltaTime;
+			center_color_timer -= Time.deltaTime;
 		} 
 		else 
 		{
-			color_timer2 = 0;
+			center_color_timer = 0;
 		}
 	}
 
@@ -205,8 +205,8 @@ public class GameCore : MonoBehaviour {
 	{
 		GameObject.Find ("txt_message_center").GetComponent<Text> ().text = message;
 		GameObject.Find ("txt_message_center").GetComponent<Text> ().color = clr_set;
-		color_timer2 = t;
-		msg_time2 = t;
+		center_color_timer = t;
+		center_msg_time = t;
 	}
 
 	public void FloatingMessage(string message, float spd)
