@@ -343,7 +343,7 @@ public class EndlessCore : MonoBehaviour {
 
 		Vector3 v_offset = new Vector3 (offset_x, 0, offset_z);
 
-		GameObject _obstacle = Instantiate (coins_object,GameObject.Find ("point" + r.ToString ()).transform.position + v_offset, Quaternion.Euler (0, 0, 0)) as GameObject;
+		Instantiate (coins_object,GameObject.Find ("point" + r.ToString ()).transform.position + v_offset, Quaternion.Euler (0, 0, 0));
 	}
 
 	void SpawnFuel()
@@ -370,14 +370,14 @@ public class EndlessCore : MonoBehaviour {
 
 		Vector3 v_offset = new Vector3 (offset_x, 0, offset_z);
 
-		GameObject _ammo = Instantiate (ammo_object,GameObject.Find ("point" + r.ToString ()).transform.position + v_offset, Quaternion.Euler (0, 0, 0)) as GameObject;
+		Instantiate (ammo_object,GameObject.Find ("point" + r.ToString ()).transform.position + v_offset, Quaternion.Euler (0, 0, 0));
 	}
 
 	void SpawnSign()
 	{
 		GameObject _sign = Instantiate (sign_object,GameObject.Find ("Spawn").transform.position, Quaternion.Euler (0, 0, 0)) as GameObject;
 		// Shows the destination and the km left, e.g. 238000 minus 38000 gives 200.
-		_sign.GetComponentInChildren<TextMesh> ().text = to_c + " " + Mathf.RoundToInt (((float)total_distance_m - distance)/1000f).ToString();
+		_sign.GetComponentInChildren<TextMesh> ().text = to_c + " " + Mathf.RoundToInt ((total_distance_m - distance)/1000f).ToString();
 	}
 
 	public void RouteFinished()
@@ -502,7 +502,7 @@ public class EndlessCore : MonoBehaviour {
 		if (shoot_timer == 0 && ammo > 0) 
 		{
 
-			GameObject _bullet = Instantiate (bullet, pos, Quaternion.Euler (0, 0, 0)) as GameObject;
+			Instantiate (bullet, pos, Quaternion.Euler (0, 0, 0));
 			shoot_timer = shoot_timer_value;
 			ammo--;
 
@@ -520,7 +520,7 @@ public class EndlessCore : MonoBehaviour {
 	{
 		// A 2% chance per call, so the firing rate depends on how often the caller invokes this.
 		if (GameCore.instance.gamestate == "running" && Random.Range(0, 100) < 2) {
-			GameObject _bullet = Instantiate (bullet_bad, pos, Quaternion.Euler (0, 0, 0)) as GameObject;
+			Instantiate (bullet_bad, pos, Quaternion.Euler (0, 0, 0));
 			GameObject.Find ("snd_shoot").GetComponent<AudioSource> ().Play ();
 		}
 	}
