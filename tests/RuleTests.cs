@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules, branches and error paths the jobs rest on.</summary>
+/// <summary>The rules, branches and error paths the features rest on.</summary>
 public class RuleTests : Play
 {
 	[Fact]

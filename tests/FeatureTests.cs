@@ -5,11 +5,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of JOBS.md, played from the scenes as a user reaches them.</summary>
-public class JobTests : Play
+/// <summary>One test for each thing the game offers, played from the scenes as a user reaches them.</summary>
+public class FeatureTests : Play
 {
 	[Fact]
-	public void J1_boot_loads_title_and_Admob_shows_its_ads_by_scene_until_quit()
+	public void Boot_loads_title_and_Admob_shows_its_ads_by_scene_until_quit()
 	{
 		Assert.Equal("title", Application.loadedLevelName);
 		Open("map");
@@ -22,7 +22,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J2_title_asks_for_a_rating_on_the_second_and_fifth_launch_and_back_quits()
+	public void Title_asks_for_a_rating_on_the_second_and_fifth_launch_and_back_quits()
 	{
 		var asked = new List<bool> { Shown("grp_rate") };
 		Run("tap btn_garage", "tap btn_back");
@@ -44,7 +44,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J3_buttons_load_scenes_and_back_returns_to_the_set_or_the_previous_scene()
+	public void Buttons_load_scenes_and_back_returns_to_the_set_or_the_previous_scene()
 	{
 		Time.timeScale = 0;
 		Run("tap btn_garage");
@@ -58,7 +58,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J4_garage_browses_round_buys_chooses_a_car_and_resets()
+	public void Garage_browses_round_buys_chooses_a_car_and_resets()
 	{
 		Open("garage");
 		Run("tap btn_prev");
@@ -79,7 +79,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J5_shop_buys_a_gun_and_saves_it_as_the_weapon()
+	public void Shop_buys_a_gun_and_saves_it_as_the_weapon()
 	{
 		Open("shop");
 		Run("tap btn_prev");
@@ -92,7 +92,7 @@ public class JobTests : Play
 	static bool On(string toggle) => GameObject.Find(toggle).GetComponent<Toggle>().isOn;
 
 	[Fact]
-	public void J6_options_save_the_tapped_toggle_and_show_the_saved_one()
+	public void Options_save_the_tapped_toggle_and_show_the_saved_one()
 	{
 		Open("options");
 		Assert.Equal(("shadows_on", true, false), (PlayerPrefs.GetString("graphics"), On("tgl_arrows"), On("tgl_tilt")));
@@ -102,7 +102,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J7_select_saves_type_and_track_and_freedrive_hides_the_checkpoint()
+	public void Select_saves_type_and_track_and_freedrive_hides_the_checkpoint()
 	{
 		Open("select");
 		Run("tap btn_freedrive", "tap btn_track", "tap btn_go");
@@ -111,7 +111,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J8_map_takes_a_start_city_unlocks_its_neighbours_and_starts_a_route()
+	public void Map_takes_a_start_city_unlocks_its_neighbours_and_starts_a_route()
 	{
 		Open("map");
 		Assert.Equal("choisissez la ville de depart (bouton vert)", Text("txt_label"));
@@ -127,7 +127,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J9_a_run_uses_the_saved_car_and_gun_spawns_the_road_and_shows_it()
+	public void A_run_uses_the_saved_car_and_gun_spawns_the_road_and_shows_it()
 	{
 		PlayerPrefs.SetInt("car", 1);
 		PlayerPrefs.SetInt("weapon", 2);
@@ -162,7 +162,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J10_fire_after_the_cooldown_while_ammo_lasts_then_reload_from_a_cartridge()
+	public void Fire_after_the_cooldown_while_ammo_lasts_then_reload_from_a_cartridge()
 	{
 		Drive("Brest:Rennes");
 		Run("hold btn_fire", "frames 10");
@@ -181,7 +181,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J11_pickups_pay_refuel_and_arm_and_the_destination_ends_the_run_and_moves_the_map_on()
+	public void Pickups_pay_refuel_and_arm_and_the_destination_ends_the_run_and_moves_the_map_on()
 	{
 		Drive("Rennes:Nantes");
 		Pick(ec.coins_object);
@@ -199,7 +199,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J12_the_end_panel_shares_the_score_with_escaped_values()
+	public void The_end_panel_shares_the_score_with_escaped_values()
 	{
 		Drive("Brest:Rennes");
 		ec.badguys_shot = 3;
@@ -214,7 +214,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J13_checkpoint_and_stunt_pay_once_and_the_bonus_stays_at_the_next_coin()
+	public void Checkpoint_and_stunt_pay_once_and_the_bonus_stays_at_the_next_coin()
 	{
 		Drive("Brest:Rennes");
 		Steer(-13.9f);
@@ -242,7 +242,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J14_time_strings()
+	public void Time_strings()
 	{
 		Assert.Equal("02:05", HelperTools.timeString(125.7f));
 		Assert.Equal("--:--:--", HelperTools.timeStringCentiseconds(0));
